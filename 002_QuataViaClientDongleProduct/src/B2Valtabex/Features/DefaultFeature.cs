@@ -1,0 +1,27 @@
+using System.Windows.Controls;
+
+namespace QuataVia.Client.Dongle.Product.B2Valtabex.Features {
+    /// <summary>
+    /// Feature id 21001 sits under product id 21. The panel is created on first access, reused, and
+    /// bound to this feature.
+    /// </summary>
+    public class DefaultFeature: AbstractProductFeature {
+        // Feature id
+        public override int Id => 21001;
+        // Feature name
+        public override string Name => LicenseManagerWindow.FindStringResource("FeatureNameB2B-CON");
+
+        private DefaultFeatureDescriptivePanel _DescriptivePanel;
+        public override UserControl DescriptiveUserControl {
+            get {
+                if(_DescriptivePanel == null) {
+                    _DescriptivePanel = new DefaultFeatureDescriptivePanel() {
+                        DataContext = this
+                    };
+                }
+
+                return _DescriptivePanel;
+            }
+        }
+    }
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Threading;
+using System.Windows.Threading;
+
+namespace QuataVia.Client
+{
+    /// <summary>
+    /// Interaktionslogik für LoadMask.xaml
+    /// </summary>
+    public partial class LoadMask : Window
+    {
+        public static readonly DependencyProperty MaskTextProperty =
+            DependencyProperty.Register("MaskText",
+            typeof(string),
+            typeof(LoadMask), new PropertyMetadata("Bitte Warten..."));
+
+        private static LoadMask _Instance = null;
+
+        /// <summary>
+        /// Guards Show against opening a second dialog and Close against closing a window that is
+        /// not shown.
+        /// </summary>
+        private bool _IsOpen = false;
+
+        public LoadMask()
+        {
+            InitializeComponent();
+        }
+
+        public static void ShowMask(Window owner, string text)
+        {
+        }
+
+        public static void ShowMask()
+        {
+        }
+
+        public static void CloseMask()
+        {
+        }
+
+        private void ShowNonBlockingModal(Window owner)
+        {
+            #region Show new Window by threadpool
+            // Queuing through the thread pool lets the caller return at once. The dialog itself
+            // still runs on the UI thread via Dispatcher.Invoke, where ShowDialog pumps a nested
+            // loop until the window closes.
+            ThreadPool.QueueUserWorkItem(new WaitCallback(
+                (state) =>
+                {
+                    LicenseManagerWindow.Instance.Dispatcher.Invoke(new Action(() =>
+                    {
+                        // Set before ShowDialog because ShowDialog does not return until the
+                        // window is closed.
+                        _IsOpen = true;
+                        this.Owner = owner;
+                        this.ShowDialog();
+                    }));
+                }));
+            #endregion
+        }
+
+        public void Show(Window owner, string text)
+        {
+            MaskText = text;
+            // If the mask is already open, only the text changes, and no second dialog is queued.
+            if (!_IsOpen)
+                this.Show(owner);
+        }
+
+        public void Show(Window owner)
+        {
+            ShowNonBlockingModal(owner);
+        }
+
+        /// <summary>
+        /// Hides Window.Close, so a caller holding a plain Window reference skips this logic.
+        /// </summary>
+        public void Close()
+        {
+            if (_IsOpen)
+            {
+                // From another thread the mask fades to zero opacity over one second and closes
+                // when the fade completes. On the UI thread it closes at once.
+                if (!this.Dispatcher.CheckAccess())
+                {
+                    this.Dispatcher.Invoke(new Action(() =>
+                    {
+                        var fadeOut = new DoubleAnimation(0d, TimeSpan.FromSeconds(1d));
+                        // base.Close is Window.Close; calling this class's Close here would test
+                        // _IsOpen again.
+                        fadeOut.Completed += (s, args) => { base.Close(); };
+                        this.BeginAnimation(UIElement.OpacityProperty, fadeOut);
+                    }));
+                }
+                else
+                {
+                    base.Close();
+                    _IsOpen = false;
+                }
+            }
+        }
+
+        public string MaskText
+        {
+            get { return (string)GetValue(MaskTextProperty); }
+            set { SetValue(MaskTextProperty, value); }
+        }
+
+        /// <summary>
+        /// Clears the flag on every close path, including the faded close, which does not reset it
+        /// itself.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            _IsOpen = false;
+        }
+    }
+}
