@@ -92,10 +92,32 @@ namespace QuataVia.Dongle
         public event DongleStatusChange OnDongleStatusChange;
 
         #endregion public Field
+        #region Constructor
+
+        public Dongle()
+        {
+            CheckTimer = new Timer(CheckDongle, null, 0, 1000);
+        }
+
+        #endregion Constructor
         #region private Method
 
+        /// <summary>
+        /// Compares the dongle's present state with the last one seen and raises
+        /// OnDongleStatusChange when it differs. No answer counts as an empty state.
+        /// </summary>
         private void CheckDongle(object state)
-        {}
+        {
+            lock (_LockObj)
+            {
+                string dongleState = GetAllLicensedProducts() ?? string.Empty;
+                if (dongleState != _LastDongleState)
+                {
+                    _LastDongleState = dongleState;
+                    OnDongleStatusChange?.Invoke(this);
+                }
+            }
+        }
 
         #endregion private Method
         #region public Method
