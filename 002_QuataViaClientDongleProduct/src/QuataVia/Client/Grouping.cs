@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using Product = QuataVia.Client.Dongle.Product;
 
 #endregion
 

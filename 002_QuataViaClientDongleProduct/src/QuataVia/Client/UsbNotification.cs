@@ -4,6 +4,14 @@ using System.Threading;
 
 namespace QuataVia.Client
 {
+    internal delegate void UsbDeviceDetectionChange(UsbDetectionState state);
+
+    internal enum UsbDetectionState
+    {
+        DeviceArrival = UsbNotification.DbtDevicearrival,
+        DeviceRemoveComplete = UsbNotification.DbtDeviceremovecomplete
+    }
+
     #region Private Class
     internal static class UsbNotification
    {

@@ -41,7 +41,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.ValtabexHome.Features
             int errCode = 0;
             // The count comes from the DatapointsBconbms file, keyed by this feature's Id (12001).
             // errCode is not inspected, and the returned value is taken as it is.
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.DatapointsBconbms, this.Id, out errCode);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out errCode);
         }
 
         public override void Reset()
@@ -54,7 +54,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.ValtabexHome.Features
         void Dongle_OnLicenseInfoUpdate()
         {
             int errCode;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.DatapointsBconbms, this.Id, out errCode);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out errCode);
         }
 
         /// <summary>

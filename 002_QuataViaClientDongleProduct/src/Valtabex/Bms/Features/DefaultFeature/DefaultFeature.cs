@@ -40,9 +40,9 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Bms.Features.DefaultFeature
             base.Update();
 
             int errCode = 0;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.DatapointsBconbms, this.Id, out errCode);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out errCode);
             // Clients comes from the SessionsAndClients file under the same Id (10001).
-            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.SessionsAndClients, this.Id, out errCode);
+            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out errCode);
         }
 
         public override void Reset()
@@ -57,8 +57,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Bms.Features.DefaultFeature
         void Dongle_OnLicenseInfoUpdate()
         {
             int errCode = 0;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.DatapointsBconbms, this.Id, out errCode);
-            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.SessionsAndClients, this.Id, out errCode);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out errCode);
+            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out errCode);
         }
 
         void DefaultFeature_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

@@ -42,8 +42,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Energy.Features.DefaultFeature
 			int error;
 			// The licensed counts are read from the dongle memory files under this feature's Id.
 			// Measuring points are read as a ushort and widened to uint.
-			this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.DataPoints, this.Id, out error);
-			this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.MeasurementPoints, this.Id, out error);
+			this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error);
+			this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error);
 		}
 
 		public override void Reset() {
@@ -54,8 +54,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Energy.Features.DefaultFeature
 
 		void Dongle_OnLicenseInfoUpdate() {
 			int error;
-			this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.DataPoints, this.Id, out error);
-			this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.MeasurementPoints, this.Id, out error);
+			this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error);
+			this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error);
 		}
 
 		/// <summary>

@@ -34,7 +34,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
             int PcError = 0;
             // This feature's Id is passed to the USER_FLASH read, so changing Id changes which
             // stored count is shown.
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.USER_FLASH, this.Id, out PcError);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out PcError);
         }
 
         public override void Reset() {
@@ -45,7 +45,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
 
         private void Dongle_OnLicenseInfoUpdate() {
             int _error;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.USER_FLASH, this.Id, out _error);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out _error);
         }
 
         /// <summary>

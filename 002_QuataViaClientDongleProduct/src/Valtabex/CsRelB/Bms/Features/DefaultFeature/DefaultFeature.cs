@@ -4,10 +4,8 @@ using System.Linq.Expressions;
 using System.Net.Mime;
 using System.Security.Policy;
 using System.Xml;
-using QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Wizard;
 using QuataVia.Dongle;
 using QuataVia.Dongle.Product.Valtabex.CsRelB;
-using QuataVia.License;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Windows;
@@ -65,10 +63,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             base.Update();
 
             int ret = 0;
-            BmsCommonDataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.ValtabexBmsDongleDataPointsFile, Id, out ret);
-            BmsBacnetDataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.ValtabexBmsDongleBacnetDataPointsFile, Id, out ret);
-            BmsNativeClients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.ValtabexBmsDongleNativeClientsFile, Id, out ret);
-            BmsConcurrentWebClients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.ValtabexBmsDongleConcurrentWebClientsFile, Id, out ret);
+            BmsCommonDataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Bms_CommonDatapoints, Id, out ret);
+            BmsBacnetDataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Bms_BacNetDatapoints, Id, out ret);
+            BmsNativeClients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Bms_NativeClients, Id, out ret);
+            BmsConcurrentWebClients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Bms_WebClients, Id, out ret);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Wizard;
 using QuataVia.Dongle.Product.Valtabex.CsRelB;
 
 namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFeature

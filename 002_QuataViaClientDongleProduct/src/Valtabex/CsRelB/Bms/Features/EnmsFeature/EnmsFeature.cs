@@ -4,10 +4,8 @@ using System.Linq.Expressions;
 using System.Security.Policy;
 using System.Windows.Controls;
 using System.Xml;
-using QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Wizard;
 using QuataVia.Dongle;
 using QuataVia.Dongle.Product.Valtabex.CsRelB;
-using QuataVia.License;
 using System.Windows;
 
 namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.EnmsFeature
@@ -64,7 +62,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.EnmsFeatur
             int ret = 0;
             // Reads the licensed measurement point count from the dongle memory file under this
             // feature's Id.
-            BmsMeasurementPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.ValtabexBmsDongleEnergyMeasurementPointsFile, Id, out ret);
+            BmsMeasurementPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Bms_MeasurementPoints, Id, out ret);
         }
 
         public override void Reset()

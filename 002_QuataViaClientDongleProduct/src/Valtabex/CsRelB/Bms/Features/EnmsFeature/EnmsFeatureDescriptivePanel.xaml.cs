@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using QuataVia.Dongle.Product.Valtabex.CsRelB;
 using System.Windows.Threading;
-using QuataVia.Dongle.Product.Hmdu;
 using System.Collections.ObjectModel;
 
 namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.EnmsFeature

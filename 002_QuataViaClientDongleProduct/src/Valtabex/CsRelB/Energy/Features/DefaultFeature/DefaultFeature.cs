@@ -61,8 +61,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Energy.Features.Default
             int error;
             // The licensed counts are read from dongle memory under this feature's Id. They are
             // set through properties, so bound labels and the dirty check update.
-            EnergyMeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(Files.VALTABEX_MEASUREMENTPOINTS, Id, out error);
-            EnergyConcurrentWebClients = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(Files.WEB_CONCURRENT_USERS, Id, out error);
+            EnergyMeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(Files.Energy_MeasurementPoints, Id, out error);
+            EnergyConcurrentWebClients = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(Files.Energy_WebClients, Id, out error);
         }
 
         public override void Reset()

@@ -49,9 +49,9 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
             base.Update();
 
             int PcError = 0;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.USER_FLASH, this.Id, out PcError);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out PcError);
             // Datapoints are read from USER_FLASH and clients from BCONBMS, both using this Id.
-            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.BCONBMS, this.Id, out PcError);
+            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out PcError);
         }
 
         public override void Reset() {
@@ -63,8 +63,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
 
         private void Dongle_OnLicenseInfoUpdate() {
             int _error = 0;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.USER_FLASH, this.Id, out _error);
-            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.BCONBMS, this.Id, out _error);
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out _error);
+            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out _error);
         }
 
         private void DefaultFeature_PropertyChanged(object sender, PropertyChangedEventArgs e) {

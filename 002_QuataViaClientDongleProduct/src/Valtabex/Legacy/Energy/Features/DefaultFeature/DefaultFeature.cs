@@ -60,8 +60,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
 
             // Data points are read from the Global file and measurement points from the energy
             // product configuration file, both keyed by this feature's Id.
-            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Global, this.Id, out error1);
-            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.EnergyProductConfiguration, this.Id, out error1);
+            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error1);
+            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error1);
         }
 
         /// <summary>
@@ -80,8 +80,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
         {
             int error1 = 0;
 
-            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Global, this.Id, out error1);
-            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.EnergyProductConfiguration, this.Id, out error1);
+            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error1);
+            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error1);
         }
 
         private void DefaultFeature_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
