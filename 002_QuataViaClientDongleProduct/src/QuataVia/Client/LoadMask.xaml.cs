@@ -30,16 +30,31 @@ namespace QuataVia.Client
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Shows the one mask over owner with text; while it is shown, only its text changes.
+        /// </summary>
         public static void ShowMask(Window owner, string text)
         {
+            if (_Instance == null)
+                _Instance = new LoadMask();
+            _Instance.Show(owner, text);
         }
 
         public static void ShowMask()
         {
+            ShowMask(LicenseManagerWindow.Instance, (string)MaskTextProperty.DefaultMetadata.DefaultValue);
         }
 
+        /// <summary>
+        /// A closed window cannot be shown again, so the next ShowMask makes a new mask.
+        /// </summary>
         public static void CloseMask()
         {
+            if (_Instance != null)
+            {
+                _Instance.Close();
+                _Instance = null;
+            }
         }
 
         private void ShowNonBlockingModal(Window owner)
