@@ -39,7 +39,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.ValtabexHome.Features
             base.Update();
 
             int errCode = 0;
-            // The count comes from the DatapointsBconbms file, keyed by this feature's Id (12001).
+            // The count comes from the Legacy_DataPoints file, keyed by this feature's Id (12001).
             // errCode is not inspected, and the returned value is taken as it is.
             this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out errCode);
         }

@@ -41,7 +41,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Bms.Features.DefaultFeature
 
             int errCode = 0;
             this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out errCode);
-            // Clients comes from the SessionsAndClients file under the same Id (10001).
+            // Clients comes from the Legacy_Clients file under the same Id (10001).
             this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out errCode);
         }
 

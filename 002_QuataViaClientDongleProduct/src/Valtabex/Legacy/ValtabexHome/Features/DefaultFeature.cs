@@ -32,7 +32,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
             base.Update();
 
             int PcError = 0;
-            // This feature's Id is passed to the USER_FLASH read, so changing Id changes which
+            // This feature's Id is passed to the Legacy_DataPoints read, so changing Id changes which
             // stored count is shown.
             this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out PcError);
         }

@@ -50,7 +50,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
 
             int PcError = 0;
             this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out PcError);
-            // Datapoints are read from USER_FLASH and clients from BCONBMS, both using this Id.
+            // Datapoints are read from Legacy_DataPoints and clients from Legacy_Clients, both using this Id.
             this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out PcError);
         }
 
