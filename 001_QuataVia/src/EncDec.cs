@@ -44,7 +44,7 @@ namespace QuataVia
         public static void Encrypt(string fileIn, string fileOut, string Password)//encrypt file
         {
             FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] { 0x00, 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08, 0x09, 0x0a, 0x0b, 0x0c });
 
@@ -109,7 +109,7 @@ namespace QuataVia
         public static void Decrypt(string fileIn, string fileOut, string Password)
         {
             FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] { 0x00, 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08, 0x09, 0x0a, 0x0b, 0x0c });
 
@@ -132,8 +132,16 @@ namespace QuataVia
 
             } while (bytesRead != 0);
 
-            cs.Close();
-            fsIn.Close();
+            // A wrong password or damaged data makes Close throw; both files are closed all the same.
+            try
+            {
+                cs.Close();
+            }
+            finally
+            {
+                fsIn.Close();
+                fsOut.Close();
+            }
         }
     }
 }

@@ -70,5 +70,32 @@ namespace QuataVia.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void File_IntoLongerExistingFiles_LeavesNoOldBytes()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string clearFile = Path.Combine(folder, "clear.xml");
+            string cipherFile = Path.Combine(folder, "cipher.bin");
+            string decryptedFile = Path.Combine(folder, "decrypted.xml");
+            byte[] clear = Encoding.UTF8.GetBytes("update-request");
+            File.WriteAllBytes(clearFile, clear);
+            File.WriteAllBytes(cipherFile, new byte[1000]);
+            File.WriteAllBytes(decryptedFile, new byte[1000]);
+
+            try
+            {
+                EncDec.Encrypt(clearFile, cipherFile, Password);
+                EncDec.Decrypt(cipherFile, decryptedFile, Password);
+
+                Assert.Equal(EncDec.Encrypt(clear, Password), File.ReadAllBytes(cipherFile));
+                Assert.Equal(clear, File.ReadAllBytes(decryptedFile));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
