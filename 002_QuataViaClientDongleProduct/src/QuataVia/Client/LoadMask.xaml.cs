@@ -20,8 +20,8 @@ namespace QuataVia.Client
         private static LoadMask _Instance = null;
 
         /// <summary>
-        /// Guards Show against opening a second dialog and Close against closing a window that is
-        /// not shown.
+        /// Set from Show until the window closes. Guards Show against queuing a second dialog and
+        /// Close against closing a window that Show never asked for.
         /// </summary>
         private bool _IsOpen = false;
 
@@ -63,14 +63,17 @@ namespace QuataVia.Client
             // Queuing through the thread pool lets the caller return at once. The dialog itself
             // still runs on the UI thread via Dispatcher.Invoke, where ShowDialog pumps a nested
             // loop until the window closes.
+            // Set before queuing, so a second Show queues no second dialog and a Close that comes
+            // before the dialog opens closes it.
+            _IsOpen = true;
             ThreadPool.QueueUserWorkItem(new WaitCallback(
                 (state) =>
                 {
                     LicenseManagerWindow.Instance.Dispatcher.Invoke(new Action(() =>
                     {
-                        // Set before ShowDialog because ShowDialog does not return until the
-                        // window is closed.
-                        _IsOpen = true;
+                        // Closed before it was shown: a closed window cannot be shown.
+                        if (!_IsOpen)
+                            return;
                         this.Owner = owner;
                         this.ShowDialog();
                     }));

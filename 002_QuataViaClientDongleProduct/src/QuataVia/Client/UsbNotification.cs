@@ -74,6 +74,8 @@ namespace QuataVia.Client
            // Register for notifications
            notificationHandle = RegisterDeviceNotification(windowHandle,
                devBroadcastDeviceinterfaceBuffer, 0);
+           // The filter is only read during the call.
+           Marshal.FreeHGlobal(devBroadcastDeviceinterfaceBuffer);
        }
 
        /// <summary>
