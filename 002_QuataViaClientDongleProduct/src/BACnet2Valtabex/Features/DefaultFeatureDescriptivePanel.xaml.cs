@@ -3,7 +3,7 @@ using System.Windows;
 namespace QuataVia.Client.Dongle.Product.BACnet2Valtabex.Features {
 
     /// <summary>
-    /// Interaction logic for DefaultFeatureDescriptive.xaml
+    /// Interaction logic for DefaultFeatureDescriptivePanel.xaml
     /// </summary>
     public partial class DefaultFeatureDescriptivePanel {
 
