@@ -264,9 +264,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -283,9 +283,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -302,9 +302,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -317,9 +317,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -336,9 +336,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -355,9 +355,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -374,9 +374,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -393,9 +393,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -412,9 +412,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -431,9 +431,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -450,9 +450,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
@@ -469,9 +469,9 @@ namespace QuataVia.Dongle
             status = (int)haspStatus;
             if (haspStatus == HaspStatus.StatusOk)
             {
-                HaspFile file2 = hasp.GetFile(HaspFileId.ReadOnly);
-                file2.FilePos = Convert.ToInt32(file);
-                file2.Read(ref value);
+                HaspFile haspFile = hasp.GetFile(HaspFileId.ReadOnly);
+                haspFile.FilePos = Convert.ToInt32(file);
+                haspFile.Read(ref value);
             }
             return value;
         }
