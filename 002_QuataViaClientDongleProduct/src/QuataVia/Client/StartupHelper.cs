@@ -13,14 +13,14 @@ namespace QuataVia.Client
     {
         public delegate void BeforeRunDelegate(TStarterWindow window);
 
-        static BeforeRunDelegate r;
+        static BeforeRunDelegate _BeforeRun;
         /// <summary>
         /// Handlers live in a static field, so each closed TStarterWindow type has one shared list.
         /// They run once, before the message loop starts.
         /// </summary>
         public static event BeforeRunDelegate BeforeRun {
-            add         { r += value; }
-            remove      { r -= value; }
+            add         { _BeforeRun += value; }
+            remove      { _BeforeRun -= value; }
         }
 
         [STAThread]
@@ -50,7 +50,7 @@ namespace QuataVia.Client
 
                 // Subscribers can configure the window before Run shows it. Run blocks until the
                 // application shuts down.
-                if (r != null) r(app.MainWindow as TStarterWindow);
+                if (_BeforeRun != null) _BeforeRun(app.MainWindow as TStarterWindow);
                 app.Run(app.MainWindow);
             }
         }

@@ -57,10 +57,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Bms.Features.DefaultFeature
                 return;
             }
 
-            double twoLetterCountryCodeIsSet = 0;
-            bool isDigit = double.TryParse(((TextBox)sender).Text, out twoLetterCountryCodeIsSet);
+            double number = 0;
+            bool isDigit = double.TryParse(((TextBox)sender).Text, out number);
 
-            if (isDigit && twoLetterCountryCodeIsSet>=0)
+            if (isDigit && number>=0)
             {
                 this._MaintainSession = ((TextBox)sender).Text;
 

@@ -44,8 +44,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
         }
 
         private void Dongle_OnLicenseInfoUpdate() {
-            int _error;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out _error);
+            int error;
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error);
         }
 
         /// <summary>
@@ -93,16 +93,16 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
 
         public override string Summary {
             get {
-                string Result = Name;
+                string summary = Name;
 
                 if(this.DataPointsRequest < uint.MaxValue) {
-                    Result += String.Format(LicenseManagerWindow.FindStringResource("ValtabexHomeDefaultFeatureSummaryWithChanges"), this.DataPointsRequest);
+                    summary += String.Format(LicenseManagerWindow.FindStringResource("ValtabexHomeDefaultFeatureSummaryWithChanges"), this.DataPointsRequest);
                 }
                 else {
-                    Result += String.Format(LicenseManagerWindow.FindStringResource("ValtabexHomeDefaultFeatureSummaryWithNoChanges"), DataPoints);
+                    summary += String.Format(LicenseManagerWindow.FindStringResource("ValtabexHomeDefaultFeatureSummaryWithNoChanges"), DataPoints);
                 }
                 
-                return Result;
+                return summary;
             }
 
         }
@@ -124,10 +124,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
         public override bool UpdateAndAddToCart(Dictionary<uint, Dictionary<string, string>> updateData) {
             bool result = base.UpdateAndAddToCart(updateData);
             if(result) {
-                var _data = updateData[(uint)this.Id];
+                var data = updateData[(uint)this.Id];
 
-                if(_data.ContainsKey("dataPointsRequested"))
-                    this.DataPointsRequest = uint.Parse(_data["dataPointsRequested"]);
+                if(data.ContainsKey("dataPointsRequested"))
+                    this.DataPointsRequest = uint.Parse(data["dataPointsRequested"]);
             }
             return result;
         }

@@ -34,15 +34,15 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
         /// as negatives or decimals, is ignored.
         /// </summary>
         private void ComboDataPoints_LostFocus(object sender, RoutedEventArgs e) {
-            ComboBox _this = (ComboBox)sender;
-            if(_this.SelectedItem != null)
+            ComboBox combo = (ComboBox)sender;
+            if(combo.SelectedItem != null)
                 return;
 
             uint customValue;
-            if(!uint.TryParse(_this.Text, out customValue))
+            if(!uint.TryParse(combo.Text, out customValue))
                 return;
 
-            var newItem = new DataPointsComboBoxItem { DisplayText = String.Format(LicenseManagerWindow.FindStringResource("ComboBoxUserDefinedValue"), _this.Text), Value = customValue };
+            var newItem = new DataPointsComboBoxItem { DisplayText = String.Format(LicenseManagerWindow.FindStringResource("ComboBoxUserDefinedValue"), combo.Text), Value = customValue };
             AddCustomDatapoints(newItem);
         }
 
@@ -56,9 +56,9 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
                 return;
             }
 
-            var _source = this.ComboDataPoints.ItemsSource as DatapointsComboBoxItems;
-            if(_source != null) {
-                _source.Add(newItem);
+            var items = this.ComboDataPoints.ItemsSource as DatapointsComboBoxItems;
+            if(items != null) {
+                items.Add(newItem);
                 this.ComboDataPoints.SelectedItem = newItem;
             }
         }

@@ -22,7 +22,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
         private const string XML_FRAGMENT_COMMON_DATAPOINTS_REQUESTED = "commonDataPointsRequested";
         private const string XML_FRAGMENT_BACNET_DATAPOINTS_REQUESTED = "bacnetDataPointsRequested";
         private const string XML_FRAGMENT_NATIVECLIENTS_REQUESTED = "nativeClientsRequested";
-        private const string XML_FRAMENT_CONCURRENTWEBCLIENTS_REQUESTED = "concurrentWebClientsRequested";
+        private const string XML_FRAGMENT_CONCURRENTWEBCLIENTS_REQUESTED = "concurrentWebClientsRequested";
 
         private uint _BmsCommonDataPoints;
         private uint _BmsBacnetDataPoints;
@@ -161,18 +161,18 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             set
             {
                 // Requested clients must not fall below the licensed clients, except for the admin license manager
-                var getMinValue = (UInt32)BmsNativeClients;
+                var minValue = (UInt32)BmsNativeClients;
                 // Only the runtime type's simple name is compared, so any class named
                 // AdminLicenseManager lifts the minimum to 0.
                 if (LicenseManagerWindow.Instance.LicenseManagement.GetType().Name == "AdminLicenseManager")
                 {
-                    getMinValue = 0;
+                    minValue = 0;
                 }
 
                 // True when the request is below the minimum, e.g. 3 with 5 licensed clients; the
                 // value is stored either way.
-                bool success = (value < getMinValue);
-                this.MaintainPropertyErrorList("BmsNativeClientsRequest", LicenseManagerWindow.FindStringResource("FeatureNameValtabexBmsDefaultFeatureClientsErrorText"), success);
+                bool isInvalid = (value < minValue);
+                this.MaintainPropertyErrorList("BmsNativeClientsRequest", LicenseManagerWindow.FindStringResource("FeatureNameValtabexBmsDefaultFeatureClientsErrorText"), isInvalid);
                 ChangeAndNotify(ref _BmsNativeClientsRequest, value, () => BmsNativeClientsRequest);
             }
         }
@@ -192,13 +192,13 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             set
             {
                 // Requested web clients must not fall below the licensed web clients, except for the admin license manager
-                var getMinValue = (UInt32)BmsConcurrentWebClients;
+                var minValue = (UInt32)BmsConcurrentWebClients;
                 if (LicenseManagerWindow.Instance.LicenseManagement.GetType().Name == "AdminLicenseManager")
                 {
-                    getMinValue = 0;
+                    minValue = 0;
                 }
-                bool success = (value < getMinValue);
-                this.MaintainPropertyErrorList("BmsConcurrentWebClientsRequest", LicenseManagerWindow.FindStringResource("FeatureNameValtabexBmsDefaultFeatureClientsErrorText"), success);
+                bool isInvalid = (value < minValue);
+                this.MaintainPropertyErrorList("BmsConcurrentWebClientsRequest", LicenseManagerWindow.FindStringResource("FeatureNameValtabexBmsDefaultFeatureClientsErrorText"), isInvalid);
                 ChangeAndNotify(ref _BmsConcurrentWebClientsRequest, value, () => BmsConcurrentWebClientsRequest);
             }
         }
@@ -260,7 +260,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             xl.SetAttribute(XML_FRAGMENT_COMMON_DATAPOINTS_REQUESTED, BmsCommonDataPointsRequest.ToString());
             xl.SetAttribute(XML_FRAGMENT_BACNET_DATAPOINTS_REQUESTED, BmsBacnetDataPointsRequest.ToString());
             xl.SetAttribute(XML_FRAGMENT_NATIVECLIENTS_REQUESTED, BmsNativeClientsRequest.ToString());
-            xl.SetAttribute(XML_FRAMENT_CONCURRENTWEBCLIENTS_REQUESTED, BmsConcurrentWebClientsRequest.ToString());
+            xl.SetAttribute(XML_FRAGMENT_CONCURRENTWEBCLIENTS_REQUESTED, BmsConcurrentWebClientsRequest.ToString());
             return xl;
         }
 
@@ -281,8 +281,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
                 // check against the licensed counts.
                 if (fragments.ContainsKey(XML_FRAGMENT_NATIVECLIENTS_REQUESTED))
                     BmsNativeClientsRequest = ushort.Parse(fragments[XML_FRAGMENT_NATIVECLIENTS_REQUESTED]);
-                if (fragments.ContainsKey(XML_FRAMENT_CONCURRENTWEBCLIENTS_REQUESTED))
-                    BmsConcurrentWebClientsRequest = ushort.Parse(fragments[XML_FRAMENT_CONCURRENTWEBCLIENTS_REQUESTED]);
+                if (fragments.ContainsKey(XML_FRAGMENT_CONCURRENTWEBCLIENTS_REQUESTED))
+                    BmsConcurrentWebClientsRequest = ushort.Parse(fragments[XML_FRAGMENT_CONCURRENTWEBCLIENTS_REQUESTED]);
                 if (fragments.ContainsKey(XML_FRAGMENT_COMMON_DATAPOINTS_REQUESTED))
                     BmsCommonDataPointsRequest = uint.Parse(fragments[XML_FRAGMENT_COMMON_DATAPOINTS_REQUESTED]);
                 if (fragments.ContainsKey(XML_FRAGMENT_BACNET_DATAPOINTS_REQUESTED))

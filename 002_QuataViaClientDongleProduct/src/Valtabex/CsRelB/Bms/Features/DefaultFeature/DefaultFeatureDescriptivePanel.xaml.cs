@@ -66,9 +66,9 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             // current license.
             if (string.IsNullOrEmpty(txtBox.Text))
             {
-                DefaultFeature _feature = (this.DataContext as DefaultFeature);
+                DefaultFeature feature = (this.DataContext as DefaultFeature);
                 // The as cast yields null when DataContext is not a DefaultFeature.
-                txtBox.Text = _feature.BmsNativeClients.ToString();
+                txtBox.Text = feature.BmsNativeClients.ToString();
             }
         }
 
@@ -98,8 +98,8 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             TextBox txtBox = (TextBox)sender;            
             if (string.IsNullOrEmpty(txtBox.Text))
             {
-                DefaultFeature _feature = (this.DataContext as DefaultFeature);
-                txtBox.Text = _feature.BmsConcurrentWebClients.ToString();
+                DefaultFeature feature = (this.DataContext as DefaultFeature);
+                txtBox.Text = feature.BmsConcurrentWebClients.ToString();
             }
         }
 
@@ -114,21 +114,21 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
         /// </summary>
         private void ComboCustomDataPoints_LostFocus(object sender, RoutedEventArgs e)
         {
-            var t = (ComboBox)sender;
-            if (t.SelectedItem != null)
+            var combo = (ComboBox)sender;
+            if (combo.SelectedItem != null)
             {
                 return;
             }
             // User had a custom input
             uint customValue;
             // Text that is not a valid uint is left in the box without adding an entry.
-            if (!UInt32.TryParse(t.Text, out customValue))
+            if (!UInt32.TryParse(combo.Text, out customValue))
             {
                 return;
             }
             var newItem = new DataPointsComboBoxItem()
             {
-                DisplayText = $"{t.Text} (Benutzerdefiniert)",
+                DisplayText = $"{combo.Text} (Benutzerdefiniert)",
                 Value = customValue
             };
             // The new entry becomes selected, so losing focus again returns early instead of
@@ -171,20 +171,20 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
 
         private void ComboBacnetDataPoints_LostFocus(object sender, RoutedEventArgs e)
         {
-            var t = (ComboBox)sender;
-            if (t.SelectedItem != null)
+            var combo = (ComboBox)sender;
+            if (combo.SelectedItem != null)
             {
                 return;
             }
             // User had a custom input
             uint customValue;
-            if (!UInt32.TryParse(t.Text, out customValue))
+            if (!UInt32.TryParse(combo.Text, out customValue))
             {
                 return;
             }
             var newItem = new DataPointsComboBoxItem()
             {
-                DisplayText = $"{t.Text} (Benutzerdefiniert)",
+                DisplayText = $"{combo.Text} (Benutzerdefiniert)",
                 Value = customValue
             };
             AddCustomBacnetDatapoints(newItem);

@@ -50,23 +50,23 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.EnmsFeatur
 
         private void ComboMeasurementPoints_LostFocus(object sender, RoutedEventArgs e)
         {
-            var t = (ComboBox)sender;
+            var combo = (ComboBox)sender;
             // A non-null SelectedItem means a list entry was chosen; only typed text is handled
             // further.
-            if (t.SelectedItem != null)
+            if (combo.SelectedItem != null)
             {
                 return;
             }
             // User had a custom input
             uint customValue;
             // Text that is not a valid uint is left in the box without adding an entry.
-            if (!UInt32.TryParse(t.Text, out customValue))
+            if (!UInt32.TryParse(combo.Text, out customValue))
             {
                 return;
             }
             var newItem = new MeasurementPointsComboBoxItem()
             {
-                DisplayText = $"{t.Text} (Benutzerdefiniert)",
+                DisplayText = $"{combo.Text} (Benutzerdefiniert)",
                 Value = customValue
             };
             // The added entry becomes selected, so losing focus again does not add a duplicate.

@@ -127,16 +127,16 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Energy.Features.Default
             {
                 //Hier sind wir im Dilemma;-) Die Berechung basiert auf EnergyConcurrentWebClients
                 //...wurde aber noch nicht gesetzt ergo 0=>Ist ungültig
-                uint maxValue = EnergyConcurrentWebClients;
+                uint minValue = EnergyConcurrentWebClients;
                 // The admin manager is detected by its type name, so renaming that class changes
                 // this check. There the lower bound is 0 and any request passes.
                 if (LicenseManagerWindow.Instance.LicenseManagement.GetType().Name == "AdminLicenseManager")
                 {
-                  maxValue = 0;
+                  minValue = 0;
                 }
                 // Example: with 5 web clients licensed, a request of 3 is flagged and a request of
                 // 5 is not.
-                bool isInvalid = value < maxValue;
+                bool isInvalid = value < minValue;
 
                 //Schiebe die Fehler in die zentrale Violations-List
                 this.MaintainPropertyErrorList("EnergyConcurrentWebClientsRequest", LicenseManagerWindow.FindStringResource("ValtabexEnergyDefaultFeatureMeasruementPointsErrorText"), isInvalid);

@@ -62,9 +62,9 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
         }
 
         private void Dongle_OnLicenseInfoUpdate() {
-            int _error = 0;
-            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out _error);
-            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out _error);
+            int error = 0;
+            this.DataPoints = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error);
+            this.Clients = LicenseManagerWindow.Instance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_Clients, this.Id, out error);
         }
 
         private void DefaultFeature_PropertyChanged(object sender, PropertyChangedEventArgs e) {
@@ -167,13 +167,13 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
         public override bool UpdateAndAddToCart(Dictionary<uint, Dictionary<string, string>> updateData) {
             bool result = base.UpdateAndAddToCart(updateData);
             if(result) {
-                var _data = updateData[(uint)this.Id];
+                var data = updateData[(uint)this.Id];
 
-                if(_data.ContainsKey("clientsRequested"))
-                    this.ClientsRequest = ushort.Parse(_data["clientsRequested"]);
+                if(data.ContainsKey("clientsRequested"))
+                    this.ClientsRequest = ushort.Parse(data["clientsRequested"]);
 
-                if(_data.ContainsKey("dataPointsRequested"))
-                    this.DataPointsRequest = uint.Parse(_data["dataPointsRequested"]);
+                if(data.ContainsKey("dataPointsRequested"))
+                    this.DataPointsRequest = uint.Parse(data["dataPointsRequested"]);
             }
             return result;
         }

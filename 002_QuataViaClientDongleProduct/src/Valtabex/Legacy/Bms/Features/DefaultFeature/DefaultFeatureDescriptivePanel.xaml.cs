@@ -55,10 +55,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
         /// blank.
         /// </summary>
         private void txtMeasurementPointsRequest_LostFocus(object sender, RoutedEventArgs e) {
-            TextBox _this = (TextBox)sender;
-            if(String.IsNullOrEmpty(_this.Text)) {
-                var _dataContext = this.DataContext as DefaultFeature;
-                _this.Text = _dataContext.Clients.ToString();
+            TextBox txtBox = (TextBox)sender;
+            if(String.IsNullOrEmpty(txtBox.Text)) {
+                var feature = this.DataContext as DefaultFeature;
+                txtBox.Text = feature.Clients.ToString();
             }
         }
 
@@ -67,15 +67,15 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
         /// ignored.
         /// </summary>
         private void ComboDataPoints_LostFocus(object sender, RoutedEventArgs e) {
-            ComboBox _this = (ComboBox)sender;
-            if(_this.SelectedItem != null)
+            ComboBox combo = (ComboBox)sender;
+            if(combo.SelectedItem != null)
                 return;
 
             uint customValue;
-            if(!uint.TryParse(_this.Text, out customValue))
+            if(!uint.TryParse(combo.Text, out customValue))
                 return;
 
-            DataPointsComboBoxItem newItem = new DataPointsComboBoxItem { DisplayText = String.Format(LicenseManagerWindow.FindStringResource("ComboBoxUserDefinedValue"), _this.Text), Value = customValue };
+            DataPointsComboBoxItem newItem = new DataPointsComboBoxItem { DisplayText = String.Format(LicenseManagerWindow.FindStringResource("ComboBoxUserDefinedValue"), combo.Text), Value = customValue };
 
             AddCustomDatapoints(newItem);
         }
@@ -90,9 +90,9 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
                 return;
             }
 
-            var _source = this.ComboDataPoints.ItemsSource as DatapointsComboBoxItems;
-            if(_source != null) {
-                _source.Add(newItem);
+            var items = this.ComboDataPoints.ItemsSource as DatapointsComboBoxItems;
+            if(items != null) {
+                items.Add(newItem);
                 this.ComboDataPoints.SelectedItem = newItem;
             }
         }

@@ -56,12 +56,12 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
         {
             base.Update();
 
-            int error1 = 0;
+            int error = 0;
 
             // Data points are read from the Global file and measurement points from the energy
             // product configuration file, both keyed by this feature's Id.
-            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error1);
-            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error1);
+            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error);
+            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error);
         }
 
         /// <summary>
@@ -78,10 +78,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
 
         private void Dongle_OnLicenseInfoUpdate()
         {
-            int error1 = 0;
+            int error = 0;
 
-            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error1);
-            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error1);
+            this.DataPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUInt(QuataVia.Dongle.Dongle.Files.Legacy_DataPoints, this.Id, out error);
+            this.MeasurementPoints = LicenseManagerWindow.LicenseManagerWindowInstance.LicenseManagement.GetMemoryDataUShort(QuataVia.Dongle.Dongle.Files.Legacy_MeasurementPoints, this.Id, out error);
         }
 
         private void DefaultFeature_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -149,17 +149,17 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
             }
             set
             {
-                uint maxmp = MeasurementPoints;
+                uint minMeasurementPoints = MeasurementPoints;
                 // For the license manager type named AdminLicenseManager the lower bound is zero,
                 // so no value is flagged.
                 if (LicenseManagerWindow.Instance.LicenseManagement.GetType().Name == "AdminLicenseManager") // No count at all for this type of license manager
                 {
-                    maxmp = 0;
+                    minMeasurementPoints = 0;
                 }
 
                 // A request below the currently licensed measurement points is flagged. With 10
                 // licensed, 8 is flagged and 10 is not. The value is stored either way.
-                var error = value < maxmp;
+                var error = value < minMeasurementPoints;
 
                 // The error state is updated before the value changes, so it is already current
                 // when the change is announced.

@@ -43,11 +43,11 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
                 return;
             }
 
-            double i = 0;
-            bool b = double.TryParse(((TextBox)sender).Text, out i);
+            double number = 0;
+            bool isNumber = double.TryParse(((TextBox)sender).Text, out number);
             // Text that parses as a non-negative number is kept. Anything else reverts to the last
             // accepted text, with the caret placed at the end.
-            if (b && i >= 0)
+            if (isNumber && number >= 0)
             {
                 ((TextBox)sender).Text.Trim();
                 _MaintainSession = ((TextBox)sender).Text;
