@@ -330,7 +330,7 @@ namespace QuataVia.Dongle
 
         float ILicensingApi.GetMemoryDataFloat(Files file, int featureId, out int status)
         {
-            float value = (float)0.0;
+            float value = 0f;
             Hasp hasp = new Hasp(HaspFeature.FromFeature(featureId));
             HaspStatus haspStatus = hasp.Login(VendorString, AccessScope);
             status = (int)haspStatus;
