@@ -122,8 +122,7 @@ namespace QuataVia.Client
 				if (arg.StartsWith("/projectname=", StringComparison.InvariantCultureIgnoreCase))
 				{
 					// 13 is the length of "/projectname=", so only the value after '=' is kept.
-					var projectName = arg.Substring(13);
-					_ProjectName = projectName;
+					_ProjectName = arg.Substring(13);
 				}
 			}
 		}
@@ -224,7 +223,7 @@ namespace QuataVia.Client
 							dialogTitle = LicenseManagerWindow.FindStringResource("SaveLicenseRequestDialogTitle");
 						}
 
-						saveFileDialog.FileName = string.Format(dialogFilename, fileNamePrefix, DateTime.Now.ToString(DateTime.Now.ToString("yyyy-MM-ddTHH-mm-ss")));
+						saveFileDialog.FileName = string.Format(dialogFilename, fileNamePrefix, DateTime.Now.ToString("yyyy-MM-ddTHH-mm-ss"));
 						saveFileDialog.Filter = LicenseManagerWindow.FindStringResource("SaveUpdateOrLicenseRequestDialogFileFilter");
 						saveFileDialog.Title = dialogTitle;
 						// On cancel the window stays open and the in-memory archive is dropped.

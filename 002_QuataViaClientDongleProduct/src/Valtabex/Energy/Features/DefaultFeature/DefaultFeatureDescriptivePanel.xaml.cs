@@ -35,7 +35,6 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Energy.Features.DefaultFeature
 			// Text that is not a non-negative number is replaced by the last accepted text, with
 			// the caret moved to the end. For example, "12a" reverts to "12".
 			if (res && tmp >= 0) {                               //checks if number is valid and the number is in double range as well if it is positive
-				((TextBox)sender).Text.Trim();
 				this._MaintainSession = ((TextBox)sender).Text;                            //saves inserted number in class variable for further use
 			}
 			else {

@@ -11,10 +11,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.ValtabexHome.Features {
         public override string Name => LicenseManagerWindow.FindStringResource("FeatureNameValtabexHomeDefaultFeatureLegacy");
 
         /// <summary>
-        /// uint.MaxValue (0xFFFFFFFF) means no datapoint change is requested. Any smaller value,
+        /// uint.MaxValue means no datapoint change is requested. Any smaller value,
         /// including 0, counts as a request.
         /// </summary>
-        public uint _DataPointsRequest = 0xFFFFFFFF;
+        public uint _DataPointsRequest = uint.MaxValue;
 
         private uint _DataPoints;
         private ushort _Clients;

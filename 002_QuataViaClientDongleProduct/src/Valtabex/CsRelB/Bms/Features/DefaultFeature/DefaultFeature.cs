@@ -34,11 +34,11 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
 
         private DefaultFeatureDescriptivePanel _DescriptiveUserControl;
         /// <summary>
-        /// 0xffffffff equals uint.MaxValue (4294967295), the "no request" marker tested in the
-        /// dirty check and in Summary.
+        /// uint.MaxValue (4294967295) is the "no request" marker tested in the dirty check and in
+        /// Summary.
         /// </summary>
-        public uint _BmsCommonDataPointsRequest = 0xffffffff;
-        public uint _BmsBacnetDataPointsRequest = 0xffffffff;
+        public uint _BmsCommonDataPointsRequest = uint.MaxValue;
+        public uint _BmsBacnetDataPointsRequest = uint.MaxValue;
 
         public override int Id => (int)ValtabexBmsDongle.Feature.CsRelFeatureTypeBmsDefaultFeature;
         public override string Name => LicenseManagerWindow.FindStringResource("FeatureNameValtabexBmsDefaultFeatureName");
@@ -161,7 +161,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             set
             {
                 // Requested clients must not fall below the licensed clients, except for the admin license manager
-                var minValue = (UInt32)BmsNativeClients;
+                uint minValue = BmsNativeClients;
                 // Only the runtime type's simple name is compared, so any class named
                 // AdminLicenseManager lifts the minimum to 0.
                 if (LicenseManagerWindow.Instance.LicenseManagement.GetType().Name == "AdminLicenseManager")
@@ -192,7 +192,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             set
             {
                 // Requested web clients must not fall below the licensed web clients, except for the admin license manager
-                var minValue = (UInt32)BmsConcurrentWebClients;
+                uint minValue = BmsConcurrentWebClients;
                 if (LicenseManagerWindow.Instance.LicenseManagement.GetType().Name == "AdminLicenseManager")
                 {
                     minValue = 0;

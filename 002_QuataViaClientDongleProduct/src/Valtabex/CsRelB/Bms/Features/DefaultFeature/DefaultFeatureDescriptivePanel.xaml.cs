@@ -47,7 +47,6 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             bool result = double.TryParse(((TextBox)sender).Text, out resultingValue);
             if (result && resultingValue >= 0)
             {
-                ((TextBox)sender).Text.Trim();
                 // Rejected input restores this text, which raises TextChanged again; it passes the
                 // check and stores itself unchanged.
                 _MaintainNativeClientsSession = ((TextBox)sender).Text;
@@ -83,7 +82,6 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.DefaultFea
             bool result = double.TryParse(((TextBox)sender).Text, out resultingValue);
             if (result && resultingValue >= 0)
             {
-                ((TextBox)sender).Text.Trim();
                 _MaintainConcurrentWebClientsSession = ((TextBox)sender).Text;
             }
             else

@@ -26,10 +26,10 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Bms.Features.EnmsFeatur
 
         public override bool IsEditable => true;
         /// <summary>
-        /// 0xffffffff equals uint.MaxValue, so a new feature starts with no request and is not
-        /// dirty.
+        /// uint.MaxValue is the "no request" marker, so a new feature starts with no request and is
+        /// not dirty.
         /// </summary>
-        public uint _BmsMeasurementPointsRequest = 0xffffffff;
+        public uint _BmsMeasurementPointsRequest = uint.MaxValue;
 
         public EnmsFeature()
         {

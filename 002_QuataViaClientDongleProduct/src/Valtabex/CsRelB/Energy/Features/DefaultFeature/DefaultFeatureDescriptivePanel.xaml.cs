@@ -57,7 +57,6 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.CsRelB.Energy.Features.Default
                 // brings back the last accepted text and moves the caret to the end.
                 if (ok && val >= 0)
                 {
-                    ((TextBox)sender).Text.Trim();
                     _MaintainSession = ((TextBox)sender).Text;
                 }
                 else

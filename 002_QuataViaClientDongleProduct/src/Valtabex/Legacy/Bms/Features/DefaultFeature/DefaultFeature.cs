@@ -32,7 +32,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Bms.Features.DefaultFea
         /// uint.MaxValue means no datapoint request. For clients, the no-request value is 0
         /// instead.
         /// </summary>
-        public uint _DataPointsRequest = 0xFFFF_FFFF;
+        public uint _DataPointsRequest = uint.MaxValue;
 
         private uint _DataPoints;
         private ushort _Clients;

@@ -209,7 +209,7 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
                 } 
                 else
                 {
-                    summary += string.Format(LicenseManagerWindow.FindStringResource("FeatureNameValtabexEnergySummaryWithNoDpChanges"), (uint)DataPoints);
+                    summary += string.Format(LicenseManagerWindow.FindStringResource("FeatureNameValtabexEnergySummaryWithNoDpChanges"), DataPoints);
                 }
 
 
@@ -217,11 +217,11 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
                 {
                     // Shows licensed plus requested measurement points: 10 licensed and 5
                     // requested shows 15.
-                    summary += string.Format(LicenseManagerWindow.FindStringResource("FeatureNameValtabexEnergySummaryWithMeasurementPointChanges"), (uint)(MeasurementPoints + MeasurementPointsRequest));
+                    summary += string.Format(LicenseManagerWindow.FindStringResource("FeatureNameValtabexEnergySummaryWithMeasurementPointChanges"), MeasurementPoints + MeasurementPointsRequest);
                 }
                 else
                 {
-                    summary += string.Format(LicenseManagerWindow.FindStringResource("FeatureNameValtabexEnergySummaryWithNoMeasurementPointChanges"), (uint)MeasurementPoints);
+                    summary += string.Format(LicenseManagerWindow.FindStringResource("FeatureNameValtabexEnergySummaryWithNoMeasurementPointChanges"), MeasurementPoints);
                 }
 
                 return summary;

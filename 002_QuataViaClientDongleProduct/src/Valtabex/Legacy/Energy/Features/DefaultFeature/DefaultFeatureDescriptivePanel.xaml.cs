@@ -49,7 +49,6 @@ namespace QuataVia.Client.Dongle.Product.Valtabex.Legacy.Energy.Features.Default
             // accepted text, with the caret placed at the end.
             if (isNumber && number >= 0)
             {
-                ((TextBox)sender).Text.Trim();
                 _MaintainSession = ((TextBox)sender).Text;
             }
             else
